@@ -251,20 +251,23 @@ namespace WELDEREX.SIOT.Client.Stubs
 
         private object Read(JToken body)
         {
-            var content = body["tags"].ToObject<List<string>>().Distinct().ToDictionary(n => n, n =>
+            var tags = body["tags"].ToObject<List<string>>().Distinct().ToDictionary(n => n, Find);
+            var content = tags.ToDictionary(t => t.Key, t =>
             {
-                var quality = Quality(Find(n));
-                return new SiotTagValue { Data = quality == SiotTagDataQuality.Good ? _values.GetValueOrDefault(n) : null, Quality = quality };
+                var quality = Quality(t.Value);
+                return new SiotTagValue { Data = quality == SiotTagDataQuality.Good ? _values.GetValueOrDefault(t.Key) : null, Quality = quality };
             });
             var code = CodeOf(content.Values.Select(v => v.Quality == SiotTagDataQuality.Good).ToList());
-            return Served(body, 0, content.Keys, code, new SiotReadWriteResult<Dictionary<string, SiotTagValue>> { Code = code, Content = content });
+            return Served(body, 0, tags, code, new SiotReadWriteResult<Dictionary<string, SiotTagValue>> { Code = code, Content = content });
         }
 
         private object Write(JToken body)
         {
-            var content = body["tags"].ToObject<Dictionary<string, string>>().ToDictionary(t => t.Key, t =>
+            var values = body["tags"].ToObject<Dictionary<string, string>>();
+            var tags = values.Keys.ToDictionary(n => n, Find);
+            var content = values.ToDictionary(t => t.Key, t =>
             {
-                var tag = Find(t.Key);
+                var tag = tags[t.Key];
                 var quality = Quality(tag);
                 if (quality == SiotTagDataQuality.Good && !Parses(tag.Value.Type, t.Value))
                     quality = SiotTagDataQuality.NotFormat;
@@ -278,13 +281,13 @@ namespace WELDEREX.SIOT.Client.Stubs
                 return quality;
             });
             var code = CodeOf(content.Values.Select(q => q == SiotTagDataQuality.Good).ToList());
-            return Served(body, 1, content.Keys, code, new SiotReadWriteResult<Dictionary<string, SiotTagDataQuality>> { Code = code, Content = content });
+            return Served(body, 1, tags, code, new SiotReadWriteResult<Dictionary<string, SiotTagDataQuality>> { Code = code, Content = content });
         }
 
         /// <summary>
         /// Records a served read or write for the control monitor and returns its reply text.
         /// </summary>
-        private string Served(JToken body, int requestType, IEnumerable<string> tags, SiotReadWriteCodeResult code, object reply)
+        private string Served(JToken body, int requestType, Dictionary<string, (string Type, string Device)?> tags, SiotReadWriteCodeResult code, object reply)
         {
             var text = JsonConvert.SerializeObject(reply);
             var answered = Now;
@@ -292,9 +295,9 @@ namespace WELDEREX.SIOT.Client.Stubs
             {
                 requestId = (string)body["traceId"],
                 remoteHost = _request.RemoteEndPoint?.Address.ToString(),
-                devices = string.Join(",", tags.Select(t => Find(t)?.Device).Where(d => d != null).Distinct()),
+                devices = string.Join(",", tags.Values.Select(t => t?.Device).Where(d => d != null).Distinct()),
                 requestType = requestType,
-                variables = string.Join(",", tags),
+                variables = string.Join(",", tags.Keys),
                 reqTimestamp = _requestTime,
                 reqMsg = _requestText,
                 resMsg = text,
